@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Persists its strings under key "enemies" for the current save name. Awake subscribes to save and
+/// load events and loads at once.
+/// </summary>
+public class EnemySet : MonoBehaviour
+{
+    public HashSet<string> enemies { get; private set; } = new HashSet<string>();
+
+    private void Awake() {
+        SaveGame.SaveInitiated += Save;
+        SaveGame.LoadInitiated += Load;
+        Load();
+    }
+
+    private void Save() {
+        SaveGame.Save(enemies, "enemies");
+    }
+
+    private void Load() {
+        // Without a saved file, the set keeps its current contents.
+        if (SaveGame.doesSaveExist("enemies")) {
+            enemies = SaveGame.Load<HashSet<string>>("enemies");
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Persists its strings under key "itemChests". Awake subscribes to save and load events and loads
+/// at once.
+/// </summary>
+public class ItemChestSet : MonoBehaviour
+{
+    public HashSet<string> itemChests { get; private set; } = new HashSet<string>();
+
+    private void Awake() {
+        SaveGame.SaveInitiated += Save;
+        SaveGame.LoadInitiated += Load;
+        Load();
+    }
+
+    private void Save() {
+        SaveGame.Save(itemChests, "itemChests");
+    }
+
+    private void Load() {
+        // Without a saved file, the set keeps its current contents.
+        if (SaveGame.doesSaveExist("itemChests")) {
+            itemChests = SaveGame.Load<HashSet<string>>("itemChests");
+        }
+    }
+}

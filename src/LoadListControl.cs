@@ -1,0 +1,33 @@
+using UnityEngine;
+using System.IO;
+
+/// <summary>
+/// Builds one button per folder in saves. Each folder name is a player name.
+/// </summary>
+public class LoadListControl : MonoBehaviour
+{
+    [SerializeField]
+    private GameObject buttonTemplate;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+
+        //Instantiate
+        var Info = new DirectoryInfo(Application.persistentDataPath + "/saves/");
+        // Only top-level folders are listed, so nested auto saves get no button.
+        var fileInfo = Info.GetDirectories();
+        foreach (var file in fileInfo)
+        {
+            GameObject newButton = Instantiate(buttonTemplate) as GameObject;
+            newButton.SetActive(true);
+            newButton.GetComponent<LoadListButton>().SetText(file.Name);
+            newButton.transform.SetParent(buttonTemplate.transform.parent, false);
+        }
+    }
+    public void ButtonClicked(string loadName)
+    {
+        SaveGame.setPlayerName(loadName);
+        SaveGame.loadGame();
+    }
+}

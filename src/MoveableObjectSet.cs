@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Persists its strings under key "moveableObjects". Awake subscribes to save and load events and
+/// loads at once.
+/// </summary>
+public class MoveableObjectSet : MonoBehaviour
+{
+    public HashSet<string> moveableObjects { get; private set; } = new HashSet<string>();
+
+    private void Awake() {
+        SaveGame.SaveInitiated += Save;
+        SaveGame.LoadInitiated += Load;
+        Load();
+    }
+
+    private void Save() {
+        SaveGame.Save(moveableObjects, "moveableObjects");
+    }
+
+    private void Load() {
+        // Without a saved file, the set keeps its current contents.
+        if (SaveGame.doesSaveExist("moveableObjects")) {
+            moveableObjects = SaveGame.Load<HashSet<string>>("moveableObjects");
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class Parallax : MonoBehaviour
+{
+    private float length, startPos;
+    public GameObject cam;
+    public float parallaxFX;
+
+    void Start()
+    {
+        startPos = transform.position.x;
+        length = GetComponent<SpriteRenderer>().bounds.size.x;
+    }
+
+    void Update()
+    {
+        // parallaxFX 0 leaves the layer fixed and 1 moves it with the camera. A camera x of 10 at
+        // 0.5 gives startPos + 5.
+        float temp = cam.transform.position.x * parallaxFX;
+        transform.position = new Vector3(startPos + temp, transform.position.y, transform.position.z);
+    }
+}
