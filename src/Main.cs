@@ -9,14 +9,6 @@ using System.Threading;
 
 
 
-public enum States
-{
-    START, //Battle starting, player's turn
-    PLAYERTURN, //Player's turn
-    ENEMYTURN, //Enemy's turn
-    WON, //Player has won
-    LOST //Lost
-}
 /// <summary>
 /// Runs one battle. The player types a prompted word to attack, the enemy answers with a fixed 10
 /// damage, and this repeats until one side dies.
