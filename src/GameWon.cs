@@ -64,11 +64,10 @@ public class GameWon : MonoBehaviour
     }
 
     /// <summary>
-    /// The save is deleted before loading, so loadGame starts from a new game.
+    /// The player's save is deleted before loading, so the game starts over at the first level.
     /// </summary>
     public void goToBegining()
     {
-        SaveGame.deleteSave();
-        SaveGame.loadGame();
+        SaveGame.restartGame();
     }
 }

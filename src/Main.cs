@@ -238,7 +238,7 @@ public class Main : MonoBehaviour
     public void EndGame()
     {
         FindObjectOfType<SceneFader>().StartCoroutine(FindObjectOfType<SceneFader>().FadeAndLoadScene(
-        SceneFader.FadeDirection.In, ""));
+        SceneFader.FadeDirection.In, "MainMenu"));
     }
 
     /// <summary>

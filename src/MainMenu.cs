@@ -321,8 +321,7 @@ public class MainMenu : MonoBehaviour
     //Method call for Input Name when EndEdit Method is empty but uses Submit
     public void disableTextBox()
     {
-        // This compares the static name set by newGame, not the field's current text.
-        if(playernamestr != "")
+        if(playername.text != "")
         {
             playername.DeactivateInputField();
             playername.enabled = false;
@@ -333,6 +332,6 @@ public class MainMenu : MonoBehaviour
 
     public static void openLessonFolder() {
         // Opens the lessons folder with the operating system's default handler.
-        System.Diagnostics.Process.Start(Application.persistentDataPath + "/Lessons/");
+        System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(Application.persistentDataPath + "/Lessons/") { UseShellExecute = true });
     }
 }

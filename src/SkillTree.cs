@@ -91,9 +91,6 @@ public class SkillTree : MonoBehaviour
     private void getStats()
     {
         skill_points = player.skillPoints;
-        // Overwrites the value read from the player, so the panel always starts with 10 skill
-        // points.
-        skill_points = 10;
         attack_stat = player.attStat;
         endurance_stat = player.endStat;
         ultimate_stat = player.ultStat;

@@ -31,7 +31,7 @@ public class TypePrompt : MonoBehaviour
         if (customLesson)
         {
             // A custom lesson is read one word per line from Lessons under persistentDataPath.
-            foreach (string fileName in File.ReadAllLines(Application.persistentDataPath + "/Lessons/" + lessonFile))
+            foreach (string fileName in File.ReadAllText(Application.persistentDataPath + "/Lessons/" + lessonFile).Split('\n'))
             {
                 wordArr.Add(fileName);
             }

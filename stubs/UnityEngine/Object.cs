@@ -61,6 +61,10 @@ namespace UnityEngine
             return null;
         }
 
+        /// <summary>Components of active objects, in creation order.</summary>
+        public static T[] FindObjectsOfType<T>() where T : Object =>
+            Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.Where(c => !c.destroyed).OfType<T>()).ToArray();
+
         public static T Instantiate<T>(T original) where T : Object => Engine.Clone(original, null, null, null);
         public static T Instantiate<T>(T original, Transform parent) where T : Object =>
             Engine.Clone(original, parent, parent.position, Quaternion.identity);
