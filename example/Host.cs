@@ -73,7 +73,12 @@ public static class Host
         for (int i = 0; i < Math.Max(1, (int)Math.Round(seconds / Step)); i++) Engine.RunFrame();
     }
 
-    static KeyCode Key(string name) => Enum.Parse<KeyCode>(name, true);
+    static KeyCode Key(string name)
+    {
+        if (Enum.TryParse(name, true, out KeyCode key)) return key;
+        Console.WriteLine("no key " + name + " (KeyCode names: Z, Escape, Return, RightArrow, F5, Alpha7...)");
+        return KeyCode.None;
+    }
 
     /// <summary>The active Button of that name, or else one whose label reads it.</summary>
     static void Click(string name)
