@@ -61,7 +61,7 @@ public abstract class Play : IDisposable
     /// <summary>Moves the player to x on the ground, as if it had walked there unseen.</summary>
     protected void Place(float x)
     {
-        Player.transform.position = new Vector3(x, 1.28f, 0);
+        Player.transform.position = new Vector3(x, 1.3f, 0);
         Do("wait 0.1");
     }
 

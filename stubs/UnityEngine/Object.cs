@@ -225,7 +225,10 @@ namespace UnityEngine
 
         internal IEnumerable<Transform> Children => children;
 
-        public int GetSiblingIndex() => parent == null ? Engine.roots.IndexOf(this) : parent.children.IndexOf(this);
+        /// <summary>A root counts among its own scene's roots; kept (DontDestroyOnLoad) objects form a scene of their own.</summary>
+        public int GetSiblingIndex() => parent == null
+            ? Engine.roots.Where(r => r.owner.kept == owner.kept).ToList().IndexOf(this)
+            : parent.children.IndexOf(this);
 
         public void Rotate(Vector3 eulers) => rotation = rotation * Quaternion.Euler(eulers.x, eulers.y, eulers.z);
     }
