@@ -73,7 +73,8 @@ public abstract class Play : IDisposable
         Assert.Equal("BattleScene", Scene);
     }
 
-    protected static int EnemyHP => (int)Get<Slider>("EnemyHP").value;
+    protected static int EnemyHP => Object.FindObjectOfType<BattleUI>().enemyHealth;
+    protected static int Bar(string name) => (int)Get<Slider>(name).value;
 
     /// <summary>One turn: Attack, type the prompted word (or the given text), then wait out both
     /// turns. Returns the damage dealt.</summary>
@@ -87,4 +88,11 @@ public abstract class Play : IDisposable
     }
 
     protected static bool Active(string name) => GameObject.Find(name) != null;
+
+    /// <summary>Perfect attacks until the enemy falls; the score report is up when it returns.</summary>
+    protected void WinBattle()
+    {
+        for (int i = 0; i < 12 && Object.FindObjectOfType<BattleEnemy>().isAlive; i++) Attack();
+        Assert.False(Object.FindObjectOfType<BattleEnemy>().isAlive);
+    }
 }
