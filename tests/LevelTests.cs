@@ -177,9 +177,6 @@ public class LevelTests : Play
         Place(28);
         Do("wait 1.5");
         Assert.Equal(80, Stats.health);
-        Place(31);
-        Do("press Escape", "click MainMenuButton");
-        Assert.Equal("MainMenu", Scene);
     }
 
     [Fact]

@@ -81,9 +81,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
 
         public Transform transform { get; }
-        public GameObject gameObject => this;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -155,7 +153,6 @@ namespace UnityEngine
                 if (this is MonoBehaviour mb && !Engine.loading && owner.activeInHierarchy) Engine.EnabledChanged(mb);
             }
         }
-        public bool isActiveAndEnabled => isEnabled && owner.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -169,8 +166,6 @@ namespace UnityEngine
             c.Advance();
             return c;
         }
-
-        public void StopAllCoroutines() => Engine.coroutines.RemoveAll(c => c.owner == this);
 
         /// <summary>Calls a message such as Update or OnTriggerEnter2D by name, private ones too.</summary>
         internal void Send(string message, object arg = null)
@@ -203,10 +198,8 @@ namespace UnityEngine
             set => localPos = parent == null ? value : value - parent.position;
         }
         public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
         public Transform root => parent == null ? this : parent.root;
 
-        public void SetParent(Transform newParent) => SetParent(newParent, true);
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
             bool was = owner.activeInHierarchy;

@@ -37,7 +37,6 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
         public static bool GetKeyDown(string name) => down.Contains(Named(name));
         public static bool GetKeyUp(KeyCode key) => up.Contains(key);
-        public static bool GetKey(KeyCode key) => held.Contains(key);
 
         static KeyCode Named(string name) => name == "enter" ? KeyCode.KeypadEnter : name == "return" ? KeyCode.Return : KeyCode.None;
 
@@ -105,9 +104,7 @@ namespace UnityEngine
 
         public void SetTrigger(string name) => triggers.Add(name);
         public void SetBool(string name, bool value) => bools[name] = value;
-        public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
         public void SetFloat(string name, float value) => floats[name] = value;
-        public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0;
         public void Play(string stateName) => states.Add(stateName);
         public void Play(string stateName, int layer, float normalizedTime) => states.Add(stateName);
     }
