@@ -25,7 +25,7 @@ public class SceneFader : MonoBehaviour
 
     private IEnumerator Fade(FadeDirection fadeDirection)
     {
-        fadeOutUIImage.CrossFadeAlpha(fadeDirection == FadeDirection.In ? 1 : 0, fadeSpeed, false);
+        fadeOutUIImage.CrossFadeAlpha(fadeDirection == FadeDirection.In ? 1 : 0, fadeSpeed, true);
         yield return new WaitForSeconds(fadeSpeed);
     }
 
