@@ -32,11 +32,12 @@ public static class Host
         switch (words[0])
         {
             case "press":
-                foreach (string key in words.Skip(1)) Input.Press(Key(key));
+                KeyCode[] keys = words.Skip(1).Select(Key).ToArray();
+                foreach (KeyCode key in keys) Input.Press(key);
                 Engine.RunFrame();
-                foreach (string key in words.Skip(1)) Input.Release(Key(key));
+                foreach (KeyCode key in keys) Input.Release(key);
                 break;
-            case "hold":
+            case "hold" when words.Length == 3:
                 KeyCode held = Key(words[1]);
                 Input.Press(held);
                 Frames(Seconds(words[2]));
@@ -66,7 +67,7 @@ public static class Host
         return !Engine.quitRequested;
     }
 
-    static float Seconds(string text) => float.Parse(text, CultureInfo.InvariantCulture);
+    static float Seconds(string text) => float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out float s) ? s : 0;
 
     static void Frames(float seconds)
     {
