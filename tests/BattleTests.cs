@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -179,6 +180,20 @@ public class BattleRulesTests : Play
         string word = Get<Text>("Prompt").text;
         Do("type " + word.TrimEnd('\r'), "wait 4.6");
         Assert.Equal(100 - word.Length, EnemyHP);
+    }
+
+    [Fact]
+    public void EachBattleSoundPlaysItsClip()
+    {
+        Printed();
+        var play = typeof(NybbleSounds).GetMethod("playSound", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        foreach (string name in new[] { "laser1", "laser2", "charge", "explosion", "victory1", "victory2", "hurt", "death1", "death2", "death3", "ult1", "ult2" })
+            play.Invoke(One<NybbleSounds>(), new object[] { name });
+        BattleSoundManager.playSound("menu");
+        BattleSoundManager.playSound("use_item");
+        string printed = Printed();
+        Assert.Equal(14, printed.Split('\n').Where(l => l.StartsWith("sound: ")).Distinct().Count());
+        Assert.DoesNotContain("Error:", printed);
     }
 
     [Fact]
