@@ -126,7 +126,6 @@ namespace UnityEngine
             }
 
             var now = new HashSet<(Collider2D, Collider2D)>();
-            colliders = Colliders();
             for (int i = 0; i < colliders.Count; i++)
             {
                 for (int j = i + 1; j < colliders.Count; j++)
