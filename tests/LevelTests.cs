@@ -29,10 +29,14 @@ public class LevelTests : Play
         Assert.Equal(1.28, Y("Player"), 1);
 
         BoxCollider2D body = Player.GetComponent<BoxCollider2D>();
-        Do("press S");
+        Input.Press(KeyCode.S);
+        Do("wait 0.2");
         Assert.Equal(0.5737, body.size.y, 3);
-        Do("wait 0.02");
+        Assert.Equal(1.28, Y("Player"), 2);
+        Input.Release(KeyCode.S);
+        Do("wait 1");
         Assert.Equal(0.9746, body.size.y, 3);
+        Assert.Equal(1.28, Y("Player"), 2);
 
         Assert.NotEqual(0, GameObject.Find("Platform").GetComponent<Rigidbody2D>().velocity.x);
         Assert.InRange(GameObject.Find("Platform").transform.position.x, 48.9f, 55.1f);

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: plain 2D physics. Boxes are axis-aligned and scaled by their
-// object's scale; bodies move by velocity with gravity and land on solid boxes; trigger pairs get
-// enter and exit messages.
+// object's scale; bodies move by velocity with gravity and land on solid boxes (a body already a
+// little inside a box, as after a collider change, stays where it was); trigger pairs get enter and
+// exit messages.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -113,12 +114,12 @@ namespace UnityEngine
                         if (c.isTrigger || c.gameObject == rb.gameObject) continue;
                         Bounds b = c.WorldBounds;
                         bool across = mine.min.x < b.max.x && b.min.x < mine.max.x;
-                        if (across && b.max.y <= bottomBefore + 1e-4f && b.max.y >= mine.min.y && (landing == null || b.max.y > landing))
+                        if (across && b.max.y < bottomBefore + mine.size.y && b.max.y >= mine.min.y && (landing == null || b.max.y > landing))
                             landing = b.max.y;
                     }
                     if (landing.HasValue)
                     {
-                        rb.transform.position += new Vector3(0, landing.Value - mine.min.y);
+                        rb.transform.position += new Vector3(0, Math.Min(landing.Value, bottomBefore) - mine.min.y);
                         v.y = 0;
                     }
                 }
