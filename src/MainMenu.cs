@@ -261,6 +261,7 @@ public class MainMenu : MonoBehaviour
         mainUI.SetActive(newgameUI);
         newMenu.SetActive(!newgameUI);
         lessonMenu.SetActive(false);
+        lessonUI = false;
         playername.enabled = true;
         
         if(newgameUI)

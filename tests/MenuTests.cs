@@ -78,6 +78,9 @@ public class MenuTests : Play
 
         Do("click keys.txt");
         Assert.True(Active("MainUI") && !Active("LessonMenu") && !Active("NewMenu"));
+        Do("click NewGameButton", "click Lessons");
+        Assert.True(Active("LessonMenu") && !Active("NewMenu"));
+        Do("click ReturnButton (1)", "click ReturnButton");
         EnterBattle();
         Assert.Equal(27, Attack());
     }
