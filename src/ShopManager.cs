@@ -95,7 +95,7 @@ public class ShopManager : MonoBehaviour
                 }
             }
             coinUI.text = "Coins: " + coins.ToString();
-            inventory_ref.inventory.AddItem(item);
+            inventory_ref.inventory.AddItem(new Items { itemType = item.itemType, itemName = item.itemName, statBoost = item.statBoost, count = item.count });
             // The purchase goes through the player's UseItem with a Coin item costing the full
             // price.
             player.UseItem(new Items { itemType = Items.ItemType.Coin, count = item.price });

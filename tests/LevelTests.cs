@@ -117,6 +117,10 @@ public class LevelTests : Play
         Assert.False(Get<Button>("BuyButton1").interactable || Get<Button>("BuyButton2").interactable);
         Do("click BuyButton1");
         Assert.Null(Held(Items.ItemType.AttackBuff));
+
+        Do("press P", "press I", "click SlotH", "click SlotH", "press I");
+        Do("press Alpha7 Alpha5 Alpha1", "press P", "click BuyButton2");
+        Assert.Equal(1, Held(Items.ItemType.Health).count);
     }
 
     [Fact]
