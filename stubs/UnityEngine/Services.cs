@@ -94,19 +94,14 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Keeps the parameters and states it is given; nothing is animated.</summary>
+    /// <summary>Takes the parameters and states it is given; nothing is animated.</summary>
     public class Animator : Behaviour
     {
-        readonly List<string> triggers = new List<string>();
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        readonly List<string> states = new List<string>();
-
-        public void SetTrigger(string name) => triggers.Add(name);
-        public void SetBool(string name, bool value) => bools[name] = value;
-        public void SetFloat(string name, float value) => floats[name] = value;
-        public void Play(string stateName) => states.Add(stateName);
-        public void Play(string stateName, int layer, float normalizedTime) => states.Add(stateName);
+        public void SetTrigger(string name) { }
+        public void SetBool(string name, bool value) { }
+        public void SetFloat(string name, float value) { }
+        public void Play(string stateName) { }
+        public void Play(string stateName, int layer, float normalizedTime) { }
     }
 
     public class Sprite : Object { }
