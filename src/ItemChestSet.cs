@@ -15,6 +15,12 @@ public class ItemChestSet : MonoBehaviour
         Load();
     }
 
+    // The events are static, so a destroyed set must leave them.
+    private void OnDestroy() {
+        SaveGame.SaveInitiated -= Save;
+        SaveGame.LoadInitiated -= Load;
+    }
+
     private void Save() {
         SaveGame.Save(itemChests, "itemChests");
     }

@@ -14,6 +14,12 @@ public class PickupsSet : MonoBehaviour
         Load();
     }
 
+    // The events are static, so a destroyed set must leave them.
+    private void OnDestroy() {
+        SaveGame.SaveInitiated -= Save;
+        SaveGame.LoadInitiated -= Load;
+    }
+
     private void Save() {
         SaveGame.Save(pickups, "pickup");
     }

@@ -13,11 +13,16 @@ public class ScoreManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Subscribes to the save events on every Start, so each instance or scene reload adds
-        // another handler.
+        // Subscribes to the save events on every Start; OnDestroy takes the handler off again.
         SaveGame.SaveInitiated += Save;
         SaveGame.LoadInitiated += Load;
         Load();
+    }
+
+    void OnDestroy()
+    {
+        SaveGame.SaveInitiated -= Save;
+        SaveGame.LoadInitiated -= Load;
     }
 
     public static void addPoints(int num) {
