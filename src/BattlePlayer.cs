@@ -41,7 +41,12 @@ public class BattlePlayer : MonoBehaviour
         Load();
 
         Debug.Log(getHealth());
-        uiInventory.SetInventory(inventory);
+    }
+
+    // The event is static, so a destroyed player must leave it.
+    private void OnDestroy()
+    {
+        SaveGame.LoadInitiated -= Load;
     }
 
     /// <summary>
@@ -156,6 +161,7 @@ public class BattlePlayer : MonoBehaviour
         else{
             inventory = new BuildItems();
         }
+        uiInventory.SetInventory(inventory);
 
         // With no saved stats, the field initializers stand: health 100, everything else default.
         if(SaveGame.doesSaveExist("playerStats")){

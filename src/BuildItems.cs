@@ -48,14 +48,14 @@ public class BuildItems {
     {
         if (inventoryItem.itemType == item.itemType)
         {
-            // Lowers the count of the entry matching the type; the removal below passes the
-            // argument, not the matching entry, to List.Remove.
+            // Lowers the count of the entry matching the type; that entry is removed at zero, even
+            // when the argument is another instance of the same type.
             inventoryItem.count -= 1;
             selectItem = inventoryItem;
         }
     }
     if(selectItem != null && selectItem.count <= 0){
-      items.Remove(item);
+      items.Remove(selectItem);
     }
     OnItemListChanged?.Invoke(this, EventArgs.Empty);
   }

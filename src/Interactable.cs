@@ -42,8 +42,9 @@ public abstract class Interactable : MonoBehaviour {
     }
 
     private void OnTriggerEnter2D(Collider2D collision) {
-        if(collision.CompareTag("Player") && isInteractable){
-        // A new icon is made on every entry; leaving destroys only the last one stored.
+        if(collision.CompareTag("Player") && isInteractable && interactableIcon != null){
+        // A new icon is made on every entry; leaving destroys only the last one stored. Without an
+        // icon prefab there is nothing to show.
         _interactableIcon = Instantiate(
             interactableIcon,
             transform.position + iconOffset,

@@ -51,6 +51,12 @@ public class Inventory : MonoBehaviour
 
         slotA.ClearSlot();
         slotH.ClearSlot();
+        // With no coin entry left, the coin count and the shop show 0.
+        coinSlot.SetText("0", true);
+        if (shop_ref != null)
+        {
+            shop_ref.setShop(0);
+        }
         
 
         // If several items share a type, the last one wins its slot and each adds its own

@@ -11,7 +11,7 @@ public class LoadBattleScene : MonoBehaviour
 
 
     void Start(){
-        // Start tolerates a missing EnemySet; OnTriggerEnter2D does not.
+        // Start and OnTriggerEnter2D both tolerate a missing EnemySet.
         uniqueID = GetComponent<UniqueID>(); //Unique id script
         enemySet = FindObjectOfType<EnemySet>(); //Keeps track of which enemies have been defeated by keeping their id
         enemyManagerGO = GameObject.FindWithTag("EnemyMngr"); //Enemy manager game object tag
@@ -37,7 +37,10 @@ public class LoadBattleScene : MonoBehaviour
             GetEnemyFromScene(this.gameObject);
             // The id is recorded before the autosave so the saved state already marks this enemy
             // as defeated.
-            enemySet.enemies.Add(GetComponent<UniqueID>().ID);
+            if(enemySet!=null)
+            {
+                enemySet.enemies.Add(GetComponent<UniqueID>().ID);
+            }
             SaveGame.autoSave("battle"); //Maintain current scene so you can go back
             FindObjectOfType<SceneFader>().StartCoroutine(FindObjectOfType<SceneFader>().FadeAndLoadScene(
             SceneFader.FadeDirection.In, "BattleScene")); ////Loading the battle scene

@@ -14,7 +14,8 @@ public class LoadListControl : MonoBehaviour
     {
 
         //Instantiate
-        var Info = new DirectoryInfo(Application.persistentDataPath + "/saves/");
+        // Made if missing, as on a first run before any save, so that listing it cannot fail.
+        var Info = Directory.CreateDirectory(Application.persistentDataPath + "/saves/");
         // Only top-level folders are listed, so nested auto saves get no button.
         var fileInfo = Info.GetDirectories();
         foreach (var file in fileInfo)

@@ -307,13 +307,15 @@ public class Main : MonoBehaviour
 
         timer.resetTimer();
         string submittedWord = gameObject.GetComponent<GetInput>().getText();
-        int damage = battlePlayer.getCurrDmg() + calcPoints(wordToType, submittedWord);
+        // Scored once, so a perfect word shows its pop-up once.
+        int points = calcPoints(wordToType, submittedWord);
+        int damage = battlePlayer.getCurrDmg() + points;
 
 
 
         damage *= speedScore;
 
-        battleScore += calcPoints(wordToType, submittedWord) * speedScore * 100;
+        battleScore += points * speedScore * 100;
 
 
         // End bonuses if failed prompt

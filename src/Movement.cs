@@ -48,8 +48,8 @@ public class Movement : MonoBehaviour
     void Start()
     {
 
-        // Load may replace initPosition with the saved position. It is applied once the components
-        // are fetched.
+        // Load may replace initPosition with the saved position and move the player there. Start
+        // applies it again once the components are fetched.
         initPosition = transform.position;
 
 
@@ -173,7 +173,8 @@ public class Movement : MonoBehaviour
 
         if (rightRaycastHit.collider != null || leftRaycastHit.collider != null)
         {
-            if (rightRaycastHit.distance <= 1.0f || leftRaycastHit.distance <= 1.0f)
+            // A ray that hit nothing has distance 0, so only a ray that hit something counts.
+            if ((rightRaycastHit.collider != null && rightRaycastHit.distance <= 1.0f) || (leftRaycastHit.collider != null && leftRaycastHit.distance <= 1.0f))
             {
                 return false;
             }
@@ -202,6 +203,13 @@ public class Movement : MonoBehaviour
     }
 
 
+    // The events are static, so a destroyed player must leave them.
+    void OnDestroy()
+    {
+        SaveGame.SaveInitiated -= Save;
+        SaveGame.LoadInitiated -= Load;
+    }
+
     private void Save(){
         // playerPosition is a Vector2 updated each frame, so the save holds last frame's position
         // with z 0.
@@ -212,6 +220,7 @@ public class Movement : MonoBehaviour
         if(SaveGame.doesSaveExist("playerPosition"))
         {
             initPosition = SaveGame.Load<Vector3>("playerPosition");
+            transform.position = initPosition;
         }
     }
 }

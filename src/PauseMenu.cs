@@ -147,8 +147,8 @@ public class PauseMenu : MonoBehaviour
     }
 
     public void deleteSave() {
-        // handled in SaveGame
-        SaveGame.deleteSave();
+        // handled in SaveGame; the player's save, not the last autosave named
+        SaveGame.deleteWithName(SaveGame.getPlayerName());
     }
 
     public void save() {

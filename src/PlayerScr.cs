@@ -42,8 +42,13 @@ public class PlayerScr : MonoBehaviour
 
         // Get GameOver component from GameObject
         gameOver = gameOverUI.GetComponent<GameOver>();
+    }
 
-        uiInventory.SetInventory(inventory);
+    // The events are static, so a destroyed player must leave them.
+    private void OnDestroy()
+    {
+        SaveGame.SaveInitiated -= Save;
+        SaveGame.LoadInitiated -= Load;
     }
 
     private void Update()
@@ -149,6 +154,8 @@ public class PlayerScr : MonoBehaviour
         (int, int, bool, int, int, string, int) playerStats = (exp, skillPoints, ultReady, health, attStat, charName, lvl);
         SaveGame.Save<BuildItems>(inventory, "playerInventory");
         SaveGame.Save<(int, int, bool, int, int, string, int)>(playerStats, "playerStats");
+        // Kept apart from playerStats, which the battle saves in its own shape.
+        SaveGame.Save<(int, int)>((endStat, ultStat), "playerSkills");
     }
 
     /// <summary>
@@ -165,6 +172,7 @@ public class PlayerScr : MonoBehaviour
         {
             inventory = new BuildItems();
         }
+        uiInventory.SetInventory(inventory);
         if (SaveGame.doesSaveExist("playerStats"))
         {
             (int exp, int skillPoints, bool ultReady, int health, int attStat, string charName, int lvl) playerStats = SaveGame.Load<(int, int, bool, int, int, string, int)>("playerStats");
@@ -175,6 +183,10 @@ public class PlayerScr : MonoBehaviour
             attStat = playerStats.attStat;
             charName = playerStats.charName;
             lvl = playerStats.lvl;
+        }
+        if (SaveGame.doesSaveExist("playerSkills"))
+        {
+            (endStat, ultStat) = SaveGame.Load<(int, int)>("playerSkills");
         }
     }
 }

@@ -42,7 +42,7 @@ public class SaveGame : MonoBehaviour
             loadGame();
         }
         if (Input.GetKeyDown(KeyCode.F12)) {
-            deleteSave();
+            deleteWithName(playerName);
         }
         
         //History save states, load, and clear
@@ -134,7 +134,7 @@ public class SaveGame : MonoBehaviour
         // CreateDirectory does nothing if the folder exists. FileMode.Create overwrites the
         // previous file for this key.
         Directory.CreateDirectory(path);
-        FileStream stream = new FileStream(path + key + ".goobles", FileMode.Create);
+        using FileStream stream = new FileStream(path + key + ".goobles", FileMode.Create);
         serializer.Serialize(stream, objectToSave);
         stream.Close();
     }
@@ -143,7 +143,7 @@ public class SaveGame : MonoBehaviour
         // Only the folder is checked, so callers check doesSaveExist for the key first.
         if (Directory.Exists(path)) {
             XmlSerializer serializer = new XmlSerializer(typeof(T));
-            FileStream stream = new FileStream(path + key + ".goobles", FileMode.Open);
+            using FileStream stream = new FileStream(path + key + ".goobles", FileMode.Open);
             T result = (T)serializer.Deserialize(stream);
             stream.Close();
             return result;

@@ -31,8 +31,8 @@ public class ShopManager : MonoBehaviour
         
         //gets the inventory from player transferes coin count to the Shop
         Inv_items = inventory_ref.inventory.getItemList();
-        // Coins are taken from the Coin entry in the inventory list; if there is none, they keep
-        // the inspector value unless the list is empty.
+        // Coins are taken from the Coin entry in the inventory list; if there is none, they stay
+        // at the 0 that the inventory's refresh set.
         for (int i = 0; i < Inv_items.Count; i++)
         {
             if (Inv_items[i].itemType == Items.ItemType.Coin)

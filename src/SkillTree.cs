@@ -48,9 +48,9 @@ public class SkillTree : MonoBehaviour
     }
 
     /// <summary>
-    /// Lower-case onEnable is not Unity's OnEnable callback, so Unity never calls it on its own.
+    /// Refreshes the stats and buttons each time the panel is shown.
     /// </summary>
-    void onEnable()
+    void OnEnable()
     {
         getStats();
         updateStats();

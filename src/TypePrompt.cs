@@ -20,7 +20,7 @@ public class TypePrompt : MonoBehaviour
 
     /// <summary>
     /// Entries are appended to wordArr on every call. The index ranges below expect easy, medium
-    /// and hard words in that order in the first 116 lines.
+    /// and hard words in that order in the first 116 lines; a shorter lesson wraps around its words.
     /// </summary>
     public string GetWord()
     {
@@ -30,8 +30,9 @@ public class TypePrompt : MonoBehaviour
         var split = fileToSplit.Split('\n'); 
         if (customLesson)
         {
-            // A custom lesson is read one word per line from Lessons under persistentDataPath.
-            foreach (string fileName in File.ReadAllText(Application.persistentDataPath + "/Lessons/" + lessonFile).Split('\n'))
+            // A custom lesson is read one word per line from Lessons under persistentDataPath; an
+            // empty piece, such as the one after the last line break, is no word.
+            foreach (string fileName in File.ReadAllText(Application.persistentDataPath + "/Lessons/" + lessonFile).Split('\n', StringSplitOptions.RemoveEmptyEntries))
             {
                 wordArr.Add(fileName);
             }
@@ -47,19 +48,19 @@ public class TypePrompt : MonoBehaviour
         if (difficulty == "EASY")
         {
             // An integer Random.Range excludes its max, so this picks index 1 to 34.
-            word = wordArr[UnityEngine.Random.Range(1, 35)];
+            word = wordArr[UnityEngine.Random.Range(1, 35) % wordArr.Count];
 
         }
         if (difficulty == "MEDIUM")
         {
 
             // Picks index 36 to 80.
-            word = wordArr[UnityEngine.Random.Range(36, 81)];
+            word = wordArr[UnityEngine.Random.Range(36, 81) % wordArr.Count];
         }
         if (difficulty == "HARD")
         {
-            // Picks index 82 to 115, so the list needs at least 116 entries.
-            word = wordArr[UnityEngine.Random.Range(82, 116)];
+            // Picks index 82 to 115; the index wraps around a list of fewer than 116 entries.
+            word = wordArr[UnityEngine.Random.Range(82, 116) % wordArr.Count];
         }
         return word;
     }

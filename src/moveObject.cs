@@ -75,8 +75,8 @@ public class moveObject : Interactable
             objectEndRotation = objectStartRotation;
         }
 
-        // Fixed per-frame distance taken from the first frame's deltaTime; Rotate scales it by 20
-        // for degrees.
+        // Per-frame distance, taken again from deltaTime on each frame of a move; Rotate scales it
+        // by 20 for degrees.
         step = objectSpeed * Time.deltaTime;
     }
 
@@ -162,6 +162,7 @@ public class moveObject : Interactable
 
         while (go.transform.position != objectEndPosition)
         {
+            step = objectSpeed * Time.deltaTime;
             go.transform.position = Vector3.MoveTowards(go.transform.position, objectEndPosition, step);
             await Task.Yield();
         }
@@ -178,6 +179,7 @@ public class moveObject : Interactable
 
         while (go.transform.rotation != objectEndRotation)
         {
+            step = objectSpeed * Time.deltaTime;
             go.transform.rotation = Quaternion.RotateTowards(go.transform.rotation, objectEndRotation, (step * 20));
             await Task.Yield();
         }

@@ -38,6 +38,15 @@ public class LevelTests : Play
         Assert.Equal(0.9746, body.size.y, 3);
         Assert.Equal(1.28, Y("Player"), 2);
 
+        Place(14);
+        Do("press Z", "wait 1");
+        Place(16);
+        Input.Press(KeyCode.S);
+        Do("wait 0.2");
+        Input.Release(KeyCode.S);
+        Do("wait 0.2");
+        Assert.Equal(0.9746, body.size.y, 3);
+
         Assert.NotEqual(0, GameObject.Find("Platform").GetComponent<Rigidbody2D>().velocity.x);
         Assert.InRange(GameObject.Find("Platform").transform.position.x, 48.9f, 55.1f);
         Assert.NotEqual(Quaternion.identity, GameObject.Find("Gear").transform.rotation);
@@ -52,7 +61,9 @@ public class LevelTests : Play
         Assert.Equal(6, Y("Door"), 1);
         Do("press Z", "wait 1");
         Assert.Equal(2, Y("Door"), 1);
-        Do("press Z", "wait 1");
+        Do("press Z", "press Escape", "wait 1");
+        Assert.True(Y("Door") < 3);
+        Do("press Escape", "wait 1");
 
         Place(10);
         Do("press Z");
@@ -69,6 +80,11 @@ public class LevelTests : Play
         ItemChestSprite chest = Get<ItemChestSprite>("Chest");
         Assert.False(chest.isInteractable);
         Assert.Same(chest.open, chest.GetComponent<SpriteRenderer>().sprite);
+
+        Get<moveObject>("Lever").interactableIcon = null;
+        Printed();
+        Place(14);
+        Assert.DoesNotContain("Exception", Printed());
     }
 
     [Fact]
@@ -121,6 +137,11 @@ public class LevelTests : Play
         Do("press P", "press I", "click SlotH", "click SlotH", "press I");
         Do("press Alpha7 Alpha5 Alpha1", "press P", "click BuyButton2");
         Assert.Equal(1, Held(Items.ItemType.Health).count);
+        Do("click BuyButton2", "click BuyButton2");
+        Assert.Null(Held(Items.ItemType.Coin));
+        Assert.Equal("Coins: 0", Tmp("ShopCoins"));
+        Do("press P", "press I");
+        Assert.Equal("0", Tmp("CoinCount"));
     }
 
     [Fact]
@@ -139,6 +160,8 @@ public class LevelTests : Play
         Assert.False(Get<Button>("AttackButton4").interactable);
         One<SkillTree>().upgradeAttack();
         Assert.Equal(4, Stats.attStat);
+        Do("press F5", "press F9", "wait 2");
+        Assert.Equal(1, Stats.endStat);
     }
 
     [Fact]
@@ -155,7 +178,7 @@ public class LevelTests : Play
         Do("press Escape", "click SavesButton", "click SaveButton");
         Assert.True(File.Exists(save));
         Assert.Equal(1, Time.timeScale);
-        Do("press Escape", "click DeleteButton");
+        Do("press F2", "press Escape", "click DeleteButton");
         Assert.False(File.Exists(save));
         Do("click SavesButton", "click MainMenuButton");
         Assert.Equal("MainMenu", Scene);
@@ -213,6 +236,15 @@ public class LevelTests : Play
 
         Place(70);
         Assert.Equal("MainMenu", Scene);
+
+        Do("click ContinueButton", "wait 2");
+        Object.Destroy(One<EnemySet>());
+        Do("wait 0.02");
+        Object.Instantiate(GameObject.Find("Bot"), new Vector3(43, 1, 0), Quaternion.identity);
+        Do("wait 0.1");
+        Place(43);
+        Do("wait 1.5");
+        Assert.Equal("BattleScene", Scene);
     }
 
     [Fact]
@@ -227,6 +259,10 @@ public class LevelTests : Play
         Assert.Null(Held(Items.ItemType.Coin));
         Assert.NotNull(Held(Items.ItemType.Health));
 
+        Place(30);
+        SaveGame.onLoadIntitiated();
+        Assert.Equal(10, Player.transform.position.x, 1);
+
         string folder = Path.Combine(data, "saves", "Ann");
         Do("press F12");
         Assert.False(File.Exists(Path.Combine(folder, "currentLevel.goobles")));
@@ -237,6 +273,8 @@ public class LevelTests : Play
         Assert.Equal(10, Player.transform.position.x, 1);
         Do("press F4");
         Assert.False(File.Exists(Path.Combine(folder, "debug", "currentLevel.goobles")));
+        Do("press F5", "press F2", "press F12");
+        Assert.False(File.Exists(Path.Combine(folder, "currentLevel.goobles")));
     }
 
     [Fact]

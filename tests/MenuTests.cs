@@ -66,7 +66,7 @@ public class MenuTests : Play
         string lessons = Path.Combine(data, "Lessons");
         Directory.CreateDirectory(lessons);
         string words = string.Concat(Enumerable.Repeat("keyboard\r\n", 116));
-        File.WriteAllText(Path.Combine(lessons, "keys.txt"), words);
+        File.WriteAllText(Path.Combine(lessons, "keys.txt"), "keyboard\r\nkeyboard\r\n");
         File.WriteAllText(Path.Combine(lessons, "other.txt"), words);
         Do("click NewGameButton", "click Lessons");
         Assert.Equal(new[] { "keys.txt", "other.txt" }, Labels("LessonListButton(Clone)"));
@@ -83,6 +83,8 @@ public class MenuTests : Play
         Do("click ReturnButton (1)", "click ReturnButton");
         EnterBattle();
         Assert.Equal(27, Attack());
+        TypePrompt prompt = UnityEngine.Object.FindObjectOfType<TypePrompt>();
+        Assert.All(Enumerable.Range(0, 50).Select(i => prompt.GetWord()), word => Assert.Equal("keyboard\r", word));
     }
 
     [Fact]
