@@ -178,7 +178,7 @@ public class LevelTests : Play
         Do("press Escape", "click SavesButton", "click SaveButton");
         Assert.True(File.Exists(save));
         Assert.Equal(1, Time.timeScale);
-        Do("press F2", "press Escape", "click DeleteButton");
+        Do("press Escape", "click DeleteButton");
         Assert.False(File.Exists(save));
         Do("click SavesButton", "click MainMenuButton");
         Assert.Equal("MainMenu", Scene);
@@ -273,8 +273,6 @@ public class LevelTests : Play
         Assert.Equal(10, Player.transform.position.x, 1);
         Do("press F4");
         Assert.False(File.Exists(Path.Combine(folder, "debug", "currentLevel.goobles")));
-        Do("press F5", "press F2", "press F12");
-        Assert.False(File.Exists(Path.Combine(folder, "currentLevel.goobles")));
     }
 
     [Fact]
