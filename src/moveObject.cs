@@ -74,10 +74,6 @@ public class moveObject : Interactable
         {
             objectEndRotation = objectStartRotation;
         }
-
-        // Per-frame distance, taken again from deltaTime on each frame of a move; Rotate scales it
-        // by 20 for degrees.
-        step = objectSpeed * Time.deltaTime;
     }
 
     private MoveableObjectSet moveableObjectSet;
@@ -162,6 +158,8 @@ public class moveObject : Interactable
 
         while (go.transform.position != objectEndPosition)
         {
+            // Per-frame distance, taken from deltaTime on each frame of a move; Rotate scales it by
+            // 20 for degrees.
             step = objectSpeed * Time.deltaTime;
             go.transform.position = Vector3.MoveTowards(go.transform.position, objectEndPosition, step);
             await Task.Yield();
