@@ -28,14 +28,14 @@ public class BattlePopUps : MonoBehaviour
     }
 
     /// <summary>
-    /// The player turn pop-up stays up until DislpayEnemyTurnPU hides it.
+    /// The player turn pop-up stays up until DisplayEnemyTurnPU hides it.
     /// </summary>
-    public void DislpayPlayerTurnPU()
+    public void DisplayPlayerTurnPU()
     {
         playerTurnPU.GetComponent<Text>().enabled = true;
     }
 
-    public IEnumerator DislpayEnemyTurnPU()
+    public IEnumerator DisplayEnemyTurnPU()
     {
         playerTurnPU.GetComponent<Text>().enabled = false;
         enemyTurnPU.GetComponent<Text>().enabled = true;
@@ -45,13 +45,13 @@ public class BattlePopUps : MonoBehaviour
         enemyTurnPU.GetComponent<Text>().enabled = false;
     }
 
-    public IEnumerator DislpayPerfectPU()
+    public IEnumerator DisplayPerfectPU()
     {
         perfectPU.GetComponent<Text>().enabled = true;
         yield return new WaitForSeconds(1.0f);
         perfectPU.GetComponent<Text>().enabled = false;
     }
-    public IEnumerator DislpayPlayerDmgPU(int dmg)
+    public IEnumerator DisplayPlayerDmgPU(int dmg)
     {
         // The number is shown with a leading minus, so a damage of 12 reads "-12".
         playerDmgPU.GetComponent<Text>().text = "-" + dmg.ToString();
@@ -59,7 +59,7 @@ public class BattlePopUps : MonoBehaviour
         yield return new WaitForSeconds(1.0f);
         playerDmgPU.GetComponent<Text>().enabled = false;
     }
-    public IEnumerator DislpayEnemyDmgPU(int dmg)
+    public IEnumerator DisplayEnemyDmgPU(int dmg)
     {
         enemyDmgPU.GetComponent<Text>().text = "-" + dmg.ToString();
         enemyDmgPU.GetComponent<Text>().enabled = true;

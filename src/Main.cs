@@ -131,7 +131,7 @@ public class Main : MonoBehaviour
 
     void PlayerTurn()
     {
-        popUps.DislpayPlayerTurnPU();
+        popUps.DisplayPlayerTurnPU();
     }
 
     /// <summary>
@@ -150,7 +150,7 @@ public class Main : MonoBehaviour
 
 
 
-        StartCoroutine(popUps.DislpayPlayerDmgPU(dmg));
+        StartCoroutine(popUps.DisplayPlayerDmgPU(dmg));
 
         yield return new WaitForSeconds(0.5f);
 
@@ -249,8 +249,8 @@ public class Main : MonoBehaviour
         yield return new WaitForSeconds(1f);
         battlePlayer.animator.SetBool("usingUlt", false);
 
-        StartCoroutine(popUps.DislpayEnemyTurnPU()); //Enemy Turn Popup
-        StartCoroutine(popUps.DislpayEnemyDmgPU(10)); //Enemy Damage Popup
+        StartCoroutine(popUps.DisplayEnemyTurnPU()); //Enemy Turn Popup
+        StartCoroutine(popUps.DisplayEnemyDmgPU(10)); //Enemy Damage Popup
 
         battleEnemy.animator.SetTrigger("attack");
         yield return new WaitForSeconds(.4f);
@@ -403,7 +403,7 @@ public class Main : MonoBehaviour
         }
         else if (result == goalLength)
         {                       //Perfect
-            StartCoroutine(popUps.DislpayPerfectPU());
+            StartCoroutine(popUps.DisplayPerfectPU());
             // A perfect match scores one more than the matched length.
             return goalLength + 1;
         }
