@@ -25,10 +25,10 @@ public class SaveGame : MonoBehaviour
     static string saveName;
     static string playerName = "Player";
 
-    public static void onSaveIntitiated() {
+    public static void onSaveInitiated() {
         SaveInitiated?.Invoke();
     }
-    public static void onLoadIntitiated() {
+    public static void onLoadInitiated() {
         LoadInitiated?.Invoke();
     }
 
@@ -84,7 +84,7 @@ public class SaveGame : MonoBehaviour
         // currentLevel is written before listeners run. Its presence is what loadWithName treats
         // as an existing save.
         SaveGame.Save(SceneManager.GetActiveScene().name, "currentLevel");
-        SaveGame.onSaveIntitiated();
+        SaveGame.onSaveInitiated();
     }
 
     public static void loadWithName(string inputtedName) {

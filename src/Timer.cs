@@ -7,7 +7,7 @@ using UnityEngine;
 public class Timer : MonoBehaviour
 {
     private bool timerOn;
-    private float startTime;
+    private float elapsedTime;
 
     public void startTimer()
     {
@@ -16,18 +16,18 @@ public class Timer : MonoBehaviour
     public float endTimer()
     {
         timerOn = false;
-        return startTime;
+        return elapsedTime;
     }
 
     public void resetTimer()
     {
-        startTime = 0;
+        elapsedTime = 0;
     }
     // Update is called once per frame
     void Update()
     {
         if(timerOn){
-            startTime += Time.deltaTime;
+            elapsedTime += Time.deltaTime;
         }
         
     }

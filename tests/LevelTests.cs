@@ -260,7 +260,7 @@ public class LevelTests : Play
         Assert.NotNull(Held(Items.ItemType.Health));
 
         Place(30);
-        SaveGame.onLoadIntitiated();
+        SaveGame.onLoadInitiated();
         Assert.Equal(10, Player.transform.position.x, 1);
 
         string folder = Path.Combine(data, "saves", "Ann");
