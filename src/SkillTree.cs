@@ -171,7 +171,7 @@ public class SkillTree : MonoBehaviour
                 enableButton("AttackButton4");
                 moveSelection(9);
                 break;
-            case 4:
+            case MAX_LVL:
                 disableButton("AttackButton4");
                 // At level 4 the stat has no next button, so focus goes to the first one still
                 // interactable.
@@ -215,7 +215,7 @@ public class SkillTree : MonoBehaviour
                 enableButton("EnduranceButton4");
                 moveSelection(10);
                 break;
-            case 4:
+            case MAX_LVL:
                 disableButton("EnduranceButton4");
                 moveSelection(findNextButton());
                 break;
@@ -256,7 +256,7 @@ public class SkillTree : MonoBehaviour
                 enableButton("UltimateButton4");
                 moveSelection(11);
                 break;
-            case 4:
+            case MAX_LVL:
                 disableButton("UltimateButton4");
                 moveSelection(findNextButton());
                 break;
@@ -266,10 +266,9 @@ public class SkillTree : MonoBehaviour
     // Move the selection to the next button after stat was maxed 
     private void moveSelection(int buttonID)
     {
-        GameObject moveSelection = buttonsArray[buttonID];
         // Selection is cleared first so the EventSystem treats the new selection as a change.
         EventSystem.current.SetSelectedGameObject(null);
-        EventSystem.current.SetSelectedGameObject(moveSelection);
+        EventSystem.current.SetSelectedGameObject(buttonsArray[buttonID]);
     }
 
 
@@ -279,7 +278,7 @@ public class SkillTree : MonoBehaviour
     /// </summary>
     private int findNextButton()
     {
-        bool constraint = false;
+        bool foundButton = false;
         int i;
 
         // Find what button is available next and return the id number
@@ -288,11 +287,11 @@ public class SkillTree : MonoBehaviour
             // Once buttons are enabled, we found our next button
             if (buttonsArray[i].GetComponent<Button>().interactable == true)
             {
-                constraint = true;
+                foundButton = true;
                 break;
             }
         }
 
-        return constraint ? i : 0;
+        return foundButton ? i : 0;
     }
 }
