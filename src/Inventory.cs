@@ -41,13 +41,13 @@ public class Inventory : MonoBehaviour
 
     public void RefreshUI()
     {
-        Button button2 = slotH.gameObject.GetComponent<Button>();
-        Button button = slotA.gameObject.GetComponent<Button>();
+        Button healthButton = slotH.gameObject.GetComponent<Button>();
+        Button attackButton = slotA.gameObject.GetComponent<Button>();
 
         // Listeners are cleared first, or every refresh would stack another use handler on each
         // button.
-        button2.onClick.RemoveAllListeners();
-        button.onClick.RemoveAllListeners();
+        healthButton.onClick.RemoveAllListeners();
+        attackButton.onClick.RemoveAllListeners();
 
         slotA.ClearSlot();
         slotH.ClearSlot();
@@ -66,12 +66,12 @@ public class Inventory : MonoBehaviour
             if (item.itemType == Items.ItemType.Health)
             {
                 slotH.AddItem(item);
-                button2.onClick.AddListener(() => OnUseButtonClick(item));
+                healthButton.onClick.AddListener(() => OnUseButtonClick(item));
             }
             else if(item.itemType == Items.ItemType.AttackBuff)
             {
                 slotA.AddItem(item);
-                button.onClick.AddListener(() => OnUseButtonClick(item));
+                attackButton.onClick.AddListener(() => OnUseButtonClick(item));
             }
             else
             {
