@@ -80,7 +80,7 @@ public class BattleUI : MonoBehaviour
         enemyHp.SetHealth(100);
         ultBar.SetHealth(0);
         inputF.enabled = false;
-        ultAnimation.GetComponent<Animator>().enabled = true;
+        ultAnimation.enabled = true;
         // Game over elements start fully transparent so GameOver can fade them in with
         // CrossFadeAlpha.
         gameOverScreen.canvasRenderer.SetAlpha(0);

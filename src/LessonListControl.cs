@@ -24,7 +24,7 @@ public class LessonListControl : MonoBehaviour
         var fileInfo = Info.GetFiles();
         foreach(var file in fileInfo)
         {
-            GameObject newButton = Instantiate(buttonTemplate) as GameObject;
+            GameObject newButton = Instantiate(buttonTemplate);
             newButton.SetActive(true);
             newButton.GetComponent<LessonListButton>().SetText(file.Name);
             // Clones become siblings of the template. Passing false keeps the template's local

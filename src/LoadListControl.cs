@@ -20,7 +20,7 @@ public class LoadListControl : MonoBehaviour
         var fileInfo = Info.GetDirectories();
         foreach (var file in fileInfo)
         {
-            GameObject newButton = Instantiate(buttonTemplate) as GameObject;
+            GameObject newButton = Instantiate(buttonTemplate);
             newButton.SetActive(true);
             newButton.GetComponent<LoadListButton>().SetText(file.Name);
             newButton.transform.SetParent(buttonTemplate.transform.parent, false);
