@@ -67,8 +67,7 @@ public class BuildItems {
 
   public Items getItem(int id){
     // Returns null when no item has that id.
-    Items item = this.items.Find(items => items.id == id);
-    return item;
+    return items.Find(item => item.id == id);
   }
 
  }

@@ -16,7 +16,6 @@ public class Parallax : MonoBehaviour
     {
         // parallaxFX 0 leaves the layer fixed and 1 moves it with the camera. A camera x of 10 at
         // 0.5 gives startPos + 5.
-        float temp = cam.transform.position.x * parallaxFX;
-        transform.position = new Vector3(startPos + temp, transform.position.y, transform.position.z);
+        transform.position = new Vector3(startPos + cam.transform.position.x * parallaxFX, transform.position.y, transform.position.z);
     }
 }
