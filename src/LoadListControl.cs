@@ -17,12 +17,12 @@ public class LoadListControl : MonoBehaviour
         // Made if missing, as on a first run before any save, so that listing it cannot fail.
         var Info = Directory.CreateDirectory(Application.persistentDataPath + "/saves/");
         // Only top-level folders are listed, so nested auto saves get no button.
-        var fileInfo = Info.GetDirectories();
-        foreach (var file in fileInfo)
+        var folders = Info.GetDirectories();
+        foreach (var folder in folders)
         {
             GameObject newButton = Instantiate(buttonTemplate);
             newButton.SetActive(true);
-            newButton.GetComponent<LoadListButton>().SetText(file.Name);
+            newButton.GetComponent<LoadListButton>().SetText(folder.Name);
             newButton.transform.SetParent(buttonTemplate.transform.parent, false);
         }
     }

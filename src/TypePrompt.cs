@@ -32,16 +32,16 @@ public class TypePrompt : MonoBehaviour
         {
             // A custom lesson is read one word per line from Lessons under persistentDataPath; an
             // empty piece, such as the one after the last line break, is no word.
-            foreach (string fileName in File.ReadAllText(Application.persistentDataPath + "/Lessons/" + lessonFile).Split('\n', StringSplitOptions.RemoveEmptyEntries))
+            foreach (string line in File.ReadAllText(Application.persistentDataPath + "/Lessons/" + lessonFile).Split('\n', StringSplitOptions.RemoveEmptyEntries))
             {
-                wordArr.Add(fileName);
+                wordArr.Add(line);
             }
         }
         else
         {
-            foreach (string fileName in split)
+            foreach (string line in split)
             {
-                wordArr.Add(fileName);
+                wordArr.Add(line);
             }
 
         }
